@@ -41,3 +41,5 @@ public class AnimateObj : MonoBehaviour
 
 
 }
+
+public enum Ease { linear, sine }

@@ -12,12 +12,12 @@ public class CallBAcksVideoInapps : MonoBehaviour {
 		}
 
 		if (GirlGameConfigs.currentRewardDetrails == GTARewardType.videoRewardCoins) {
-			NewUI.Instance.AddCoins(GirlGameConfigs.mee.videoRewardCoinsToAdd);
+			GameManager.AddCoins(GirlGameConfigs.mee.videoRewardCoinsToAdd);
 			if (WatchVideoPop.Instance) {
 				WatchVideoPop.Instance.gameObject.SetActive (true);
 			}
 		} else if (GirlGameConfigs.currentRewardDetrails == GTARewardType.videoRewardCoinsDouble) {
-			NewUI.Instance.AddCoins(GirlGameConfigs.mee.videoRewardCoinsToAdd*2);
+			GameManager.AddCoins(GirlGameConfigs.mee.videoRewardCoinsToAdd*2);
 
 			if (WatchVideoPop.Instance) {
 				WatchVideoPop.Instance.CloseMe ();

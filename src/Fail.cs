@@ -81,8 +81,8 @@ public class Fail : MonoBehaviour {
 			SoundManager.obj.PlayBgM (SoundManager.obj.PlayMusicLoop, 0,4);  
 		}
         // The ad call is skipped when the config object is missing.
-        if (CydeFenConfigs.mee) {
-            CydeFenConfigs.mee.showRotationAds(GameManager.selectedlevel, AdsPageType.lf, false);
+        if (GirlGameConfigs.mee) {
+            GirlGameConfigs.mee.showRotationAds(GameManager.selectedlevel, AdsPageType.lf, false);
         }
 
     }
@@ -97,10 +97,10 @@ public class Fail : MonoBehaviour {
 	public void WatchVideo_50Click()
 	{
         // The coins are added only when the callback reports true; a false result grants nothing.
-        CydeFenConfigs.mee.showAnyRewardedVideoHere((result) => {
+        GirlGameConfigs.mee.showAnyRewardedVideoHere((result) => {
             if (result == true)
             {
-                GameManager.AddCoins(CydeFenConfigs.mee.videoRewardCoinsToAdd);
+                GameManager.AddCoins(GirlGameConfigs.mee.videoRewardCoinsToAdd);
             }
             else
             {

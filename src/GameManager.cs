@@ -69,8 +69,8 @@ public class GameManager : MonoBehaviour {
         if (SoundManager.obj) {
             SoundManager.obj.StopBgM();
         }
-        if (CydeFenConfigs.mee) {
-            CydeFenConfigs.mee.showRotationAds(selectedlevel, AdsPageType.ingame, false);
+        if (GirlGameConfigs.mee) {
+            GirlGameConfigs.mee.showRotationAds(selectedlevel, AdsPageType.ingame, false);
         }
     }
 

@@ -80,8 +80,8 @@ public class LevelComplete : MonoBehaviour {
 		if (SoundManager.obj) {
 			SoundManager.obj.PlayBgM (SoundManager.obj.PlayMusicLoop, 0, 3);  
 		}
-        if (CydeFenConfigs.mee) {
-            CydeFenConfigs.mee.showRotationAds(GameManager.selectedlevel, AdsPageType.lc, false);
+        if (GirlGameConfigs.mee) {
+            GirlGameConfigs.mee.showRotationAds(GameManager.selectedlevel, AdsPageType.lc, false);
         }
     }
 	public void MoreFreeGamesClick()
@@ -95,10 +95,10 @@ public class LevelComplete : MonoBehaviour {
 
 	public void WatchVideo_50Click()
 	{
-        CydeFenConfigs.mee.showAnyRewardedVideoHere((result) => {
+        GirlGameConfigs.mee.showAnyRewardedVideoHere((result) => {
             if (result == true)
             {
-                GameManager.AddCoins(CydeFenConfigs.mee.videoRewardCoinsToAdd);
+                GameManager.AddCoins(GirlGameConfigs.mee.videoRewardCoinsToAdd);
             }
             else
             {

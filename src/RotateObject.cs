@@ -22,3 +22,5 @@ public class RotateObject : MonoBehaviour {
 			}
 	}
 }
+
+public enum RotationAxis { X, Y, Z }

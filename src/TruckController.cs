@@ -422,3 +422,5 @@ public class TruckController : MonoBehaviour
         
 		}
 }
+
+public enum CONTROLS { player, auto }

@@ -197,8 +197,6 @@ public class UIManager : MonoBehaviour
     {
         HideAll();
         Loading.SetActive(true);
-        if(NewUI.Instance)
-        NewUI.Instance.HideNewAllUI();
     }
     public void ShowComplete()
     {
@@ -242,3 +240,5 @@ public class UIManager : MonoBehaviour
         PrevPage.SetActive(true);
     }
 }
+
+public enum pageToShow { none, menu, levelselection, upgrade }
