@@ -65,11 +65,11 @@ public class Shop : MonoBehaviour
         }
         if (Upgrade.isUnlockAllVehicles())
         {
-            priceTexts[1].transform.parent.gameObject.GetComponent<UnityEngine.UI.Button>().interactable = false;
+            priceTexts[2].transform.parent.gameObject.GetComponent<UnityEngine.UI.Button>().interactable = false;
         }
         if (SelectLevel.isUnlockAllLevels())
         {
-            priceTexts[2].transform.parent.gameObject.GetComponent<UnityEngine.UI.Button>().interactable = false;
+            priceTexts[1].transform.parent.gameObject.GetComponent<UnityEngine.UI.Button>().interactable = false;
         }
         // The combined pack is disabled only when both vehicles and levels are already fully
         // unlocked.
@@ -92,8 +92,7 @@ public class Shop : MonoBehaviour
     {
         if (GirlGameConfigs.mee)
         {
-            // Purchase index 2 is used for vehicles and 1 for levels, which differs from the
-            // priceTexts order of 1 for vehicles and 2 for levels.
+            // Purchase index 2 is used for vehicles and 1 for levels, as in the priceTexts order.
             GirlGameConfigs.mee.BUY(2, true);
 
         }
