@@ -25,8 +25,7 @@ public class Header : MonoBehaviour {
 	}
 	/// <summary>
 	/// Advances one second, redraws and reschedules itself via Invoke while not stopped. Example:
-	/// 3725 seconds shows 01:02:05. Calling it while a pending Invoke exists adds a second chain
-	/// and doubles the rate.
+	/// 3725 seconds shows 01:02:05.
 	/// </summary>
 	public void RunTimer() {
 		timersec += 1;
@@ -50,10 +49,12 @@ public class Header : MonoBehaviour {
 		timerstoped = true;
 	}
 	/// <summary>
-	/// Calls RunTimer directly, so resuming adds one second immediately.
+	/// Calls RunTimer directly, so resuming adds one second immediately; a tick still pending is
+	/// cancelled first, so only one chain runs.
 	/// </summary>
 	public void ContinueTimer() {
 		timerstoped = false;
+		CancelInvoke ("RunTimer");
 		RunTimer ();
 	}
 
