@@ -74,8 +74,9 @@ public class LevelComplete : MonoBehaviour {
 		if (TruckController.player) {
 			TruckController.player.stopAllSounds ();
 		}
-		// Unlocks the next level regardless of how many levels exist.
-		SelectLevel.UnlockLevel (GameManager.selectedlevel + 1);
+		// Unlocks the next level; the last level has none to unlock.
+		if (GameManager.selectedlevel < Upgrade.totallevels)
+			SelectLevel.UnlockLevel (GameManager.selectedlevel + 1);
 
 		if (SoundManager.obj) {
 			SoundManager.obj.PlayBgM (SoundManager.obj.PlayMusicLoop, 0, 3);  
