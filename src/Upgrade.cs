@@ -170,6 +170,8 @@ public class Upgrade : MonoBehaviour
 			nextbtn.enabled = true;
 		}
 		UpdateVehicleCost();
+		CheckForShareBtn();
+		SetVehicleDetails();
 		
 		
 		float delay = 0f;
