@@ -49,7 +49,7 @@ public static class Program
                 Button b = Find(arg);
                 if (b == null) Console.WriteLine("No button " + arg + " on the screen");
                 else if (!b.interactable || !b.enabled) Console.WriteLine(arg + " can't be tapped now");
-                else { b.onClick.Invoke(); Engine.Frame(); }
+                else b.onClick.Invoke();
                 break;
             case "down":
             case "up":
@@ -57,7 +57,6 @@ public static class Program
                 if (w[0] == "down" && held.Add(arg)) Scenes.Holds[arg].down();
                 if (w[0] == "up" && held.Remove(arg)) Scenes.Holds[arg].up();
                 Engine.MouseButton = held.Count > 0;
-                Engine.Frame();
                 break;
             case "key":
                 Engine.Axes[arg] = float.Parse(w[2], CultureInfo.InvariantCulture);

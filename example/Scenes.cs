@@ -84,6 +84,27 @@ public static class Scenes
         for (int i = 0; i < 3; i++) Box("Coin", 0, 15 + 2 * i, 1.3f, 1, 1, true).AddComponent<CoinCollector>();
         Box("FuelCan", 0, 40, 1.3f, 1, 1, true).AddComponent<FuelReFill>();
         Box("Finish", 12, 200, 5, 1, 40, true).AddComponent<FinishChecker>();
+        Props();
+    }
+
+    /// <summary>The level's props: a box dropped beside the track, a body that waits for its first
+    /// hit, a moving platform, a rocking sign and a spinning wheel.</summary>
+    static void Props()
+    {
+        GameObject box = Box("Box", 0, 60, 30, 1, 1, false);
+        box.AddComponent<Rigidbody2D>();
+        box.AddComponent<MeshRenderer>();
+        box.AddComponent<Destroyables>();
+        GameObject crate = Box("Crate", 0, 50, 1.3f, 1, 1, false);
+        crate.AddComponent<Rigidbody2D>();
+        crate.AddComponent<HitDetector>();
+        var platform = Child("Platform", null, 120, 8).AddComponent<AnimateObj>();
+        platform.MovingTarget = Child("PlatformBody", platform.transform).transform;
+        platform.time = 2;
+        platform.endpoint = new Vector3(10, 0, 0);
+        var sign = Child("Sign", null, 130, 8).AddComponent<ObjectTweener>();
+        sign._time = 1;
+        Child("Windmill", null, 140, 8).AddComponent<RotateObject>().speed = 5;
     }
 
     static GameObject Box(string name, int layer, float x, float y, float w, float h, bool trigger)
