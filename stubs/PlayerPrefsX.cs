@@ -1,6 +1,5 @@
 // Small working replacement for the PlayerPrefsX helper, written from this game's calls: int arrays
 // and booleans kept in PlayerPrefs.
-using System;
 using System.Linq;
 using UnityEngine;
 
@@ -15,7 +14,7 @@ public static class PlayerPrefsX
 
     public static void SetIntArray(string key, int[] intArray) { PlayerPrefs.SetString(key, string.Join(",", intArray)); }
 
-    public static bool GetBool(string name, bool defaultValue = false) { return PlayerPrefs.GetInt(name, defaultValue ? 1 : 0) == 1; }
+    public static bool GetBool(string name) { return PlayerPrefs.GetInt(name) == 1; }
 
     public static void SetBool(string name, bool value) { PlayerPrefs.SetInt(name, value ? 1 : 0); }
 }

@@ -8,7 +8,7 @@ using UnityEngine;
 public class iTween : MonoBehaviour
 {
     public enum EaseType { linear, easeOutSine, easeInOutSine, easeOutBack, easeOutElastic, spring }
-    public enum LoopType { none, pingPong }
+    public enum LoopType { pingPong }
 
     enum Kind { Move, Scale, Value }
     Kind kind;

@@ -220,7 +220,6 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float time { get { return (float)Engine.time; } }
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get { return 0.02f; } }
         public static float fixedDeltaTime { get { return 0.02f; } }
@@ -265,7 +264,6 @@ namespace UnityEngine
     public static class Screen
     {
         public static int width { get { return 1280; } }
-        public static int height { get { return 720; } }
     }
 
     public static class Random

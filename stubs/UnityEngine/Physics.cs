@@ -38,10 +38,9 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public bool isTrigger;
-        public Vector2 offset;
         internal virtual Vector2 half { get { return Vector2.zero; } }
-        internal Vector2 min { get { return (Vector2)transform.position + offset - half; } }
-        internal Vector2 max { get { return (Vector2)transform.position + offset + half; } }
+        internal Vector2 min { get { return (Vector2)transform.position - half; } }
+        internal Vector2 max { get { return (Vector2)transform.position + half; } }
         public Rigidbody2D attachedRigidbody
         {
             get
@@ -79,10 +78,10 @@ namespace UnityEngine
         static readonly HashSet<(int, int)> ignored = new HashSet<(int, int)>();
         static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 
-        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+        public static void IgnoreLayerCollision(int layer1, int layer2)
         {
-            if (ignore) { ignored.Add((layer1, layer2)); ignored.Add((layer2, layer1)); }
-            else { ignored.Remove((layer1, layer2)); ignored.Remove((layer2, layer1)); }
+            ignored.Add((layer1, layer2));
+            ignored.Add((layer2, layer1));
         }
 
         static List<Collider2D> Colliders()
