@@ -168,7 +168,7 @@ public static class Scenes
         ui.Setting = SettingPage(canvas);
         ui.Shop = ShopPage(canvas);
         ui.LevelSelection = LevelPage(canvas);
-        ui.Upgrade = UpgradePage(canvas);
+        ui.Upgrade = UpgradePage(canvas, ui.Menu.GetComponent<Menu>());
         ui.LevelComplete = CompletePage(canvas);
         ui.Pause = PausePage(canvas);
         ui.Fail = FailPage(canvas);
@@ -242,7 +242,7 @@ public static class Scenes
         return levels.gameObject;
     }
 
-    static GameObject UpgradePage(Transform canvas)
+    static GameObject UpgradePage(Transform canvas, Menu menu)
     {
         var garage = Page<Upgrade>("Upgrade", canvas);
         Transform showroom = Child("Showroom", garage.transform).transform;
@@ -264,7 +264,7 @@ public static class Scenes
         garage.continueBtn = Btn(garage.transform, "Select", garage.OnVehicleSelection);
         garage.watchvidcons = Btn(garage.transform, "WatchVideo", garage.WatchVideo_50Click);
         garage.unlockAllVehicleBtn = Btn(garage.transform, "UnlockAll", garage.UnlockAll);
-        garage.stt = Btn(garage.transform, "Settings", garage.OnSettingClick);
+        garage.stt = Btn(garage.transform, "Settings", () => menu.OnSettingClick(false));
         garage.coins = CoinLabel(garage.transform, garage.OnCoinsClick);
         garage.totalcoins = garage.coins.GetComponent<Text>();
         Btn(garage.transform, "Back", garage.OnBackClick);

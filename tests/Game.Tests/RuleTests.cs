@@ -185,10 +185,8 @@ public class RuleTests
         Tap("Play");
         Assert.False(SoundManager.obj.MUSICSOURCE[0].isPlaying);
         Run("tap Level1", "tap Settings", "tap Back");
-        Assert.True(UI.Menu.activeSelf);
-        Menu.isFromMenu = false;
-        Run("tap Play", "tap Level1", "tap Settings", "tap Back");
         Assert.True(UI.LevelSelection.activeSelf);
+        Assert.False(UI.Menu.activeSelf);
     }
 
     [Fact]
