@@ -349,6 +349,7 @@ public static class Scenes
             help.helpSlides[i] = Child("Help" + (i + 1), help.transform).transform;
             help.helpSlides[i].gameObject.AddComponent<Text>().text = slides[i];
         }
+        Btn(help.transform, "Skip", help.SkipHelps);
         return help.gameObject;
     }
 

@@ -178,6 +178,8 @@ public class JobTests
         Assert.Equal("00:00:02", Text("Time"));
         Assert.True(player.transform.position.x > x);
         Run("key Vertical 0");
+        Assert.True(Tap("Skip"));
+        Assert.All(help.helpSlides, s => Assert.False(s.gameObject.activeInHierarchy));
     }
 
     [Fact]
