@@ -104,6 +104,7 @@ public static class Scenes
         platform.endpoint = new Vector3(10, 0, 0);
         var sign = Child("Sign", null, 130, 8).AddComponent<ObjectTweener>();
         sign._time = 1;
+        sign.pos = 3;
         Child("Windmill", null, 140, 8).AddComponent<RotateObject>().speed = 5;
     }
 

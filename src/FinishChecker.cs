@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Layer 8 is the player and layer 9 is the opponent; the checktype field is not read here.
+/// Layer 8 is the player and layer 9 is the opponent; the checktype field is not read here. A
+/// crashed player (TruckController.player cleared) does not finish.
 /// </summary>
 public class FinishChecker : MonoBehaviour {
 
@@ -15,7 +16,7 @@ public class FinishChecker : MonoBehaviour {
 	
 	void OnTriggerEnter2D ( Collider2D col  ){ 
 
-		if (col.gameObject.layer==8) {
+		if (col.gameObject.layer==8 && TruckController.player) {
 			print ("Player Finished..");
             // Both trucks are stopped when the player crosses the line; this fails if either is
             // missing.

@@ -11,7 +11,7 @@ public class FuelReFill : MonoBehaviour {
 
 		// Logs every contact, including ones that are not the player.
 		print ("Triggered for fuelRefill"+col.gameObject.name);
-		if (col.gameObject.layer==8) {
+		if (col.gameObject.layer==8 && TruckController.player) {
             // Disabled before refilling so the pickup cannot fire again.
             gameObject.SetActive(false);
             TruckController.player.RefillFuel ();

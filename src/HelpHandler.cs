@@ -61,7 +61,7 @@ public class HelpHandler : MonoBehaviour {
 		yield return new WaitForSeconds(3f);
 		// The slide is detached from its parent before it is hidden.
 		gob.parent = null;
-		gob.gameObject.SetActive (fade);
+		gob.gameObject.SetActive (false);
 		fade.SetActive (false);
 	}
 

@@ -25,7 +25,7 @@ public class ObjectTweener : MonoBehaviour
     void OnEnable()
     {
         if (_Directionn == direction.x)
-            iTween.MoveBy(this.gameObject, iTween.Hash("x", 10, "time", _time, "islocal", true, "loopType", iTween.LoopType.pingPong, "easeType", iTween.EaseType.linear, "ignoretimescale", true));
+            iTween.MoveBy(this.gameObject, iTween.Hash("x", pos, "time", _time, "islocal", true, "loopType", iTween.LoopType.pingPong, "easeType", iTween.EaseType.linear, "ignoretimescale", true));
         if (_Directionn == direction.y)
             iTween.MoveBy(this.gameObject, iTween.Hash("y", pos, "time", _time, "islocal", true, "loopType", iTween.LoopType.pingPong, "easeType", iTween.EaseType.linear, "ignoretimescale", true));
         if (_Directionn == direction.z)

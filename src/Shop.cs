@@ -11,6 +11,10 @@ public class Shop : MonoBehaviour
     public GameObject backBtn, storeView;
 
     Vector3 backTrans;
+    void Awake()
+    {
+        backTrans = backBtn.transform.localPosition;
+    }
     void OnEnable()
     {
         for (int i = 0; i < priceTexts.Length; i++)
@@ -27,11 +31,11 @@ public class Shop : MonoBehaviour
 
 
         iTween.Stop(backBtn);
-        // Adds the parent's offset to the button's own position before tweening, so the button
-        // lands at that summed point.
-        backBtn.transform.localPosition = new Vector3(backBtn.transform.localPosition.x +
+        // Adds the parent's offset to the button's rest position (kept in Awake) before tweening,
+        // so the button lands at that summed point on every opening.
+        backBtn.transform.localPosition = new Vector3(backTrans.x +
            backBtn.transform.parent.transform.localPosition.x,
-           backBtn.transform.localPosition.y + backBtn.transform.parent.transform.localPosition.y
+           backTrans.y + backBtn.transform.parent.transform.localPosition.y
            , 0);
         iTween.MoveFrom(backBtn, iTween.Hash("y", 1300, "time", 0.5f, "delay", 0.2f, "easeType", iTween.EaseType.easeOutBack));
 

@@ -57,12 +57,14 @@ public class TruckController : MonoBehaviour
 				bkcol = transform.FindChild ("BackWheel").GetComponent<CircleCollider2D> ();
 				frcol = transform.FindChild ("FrontWheel").GetComponent<CircleCollider2D> ();
 		
-				// mc is used on the next lines before the null check, so a scene without
-				// MobileControls fails there and the log error is never reached.
+				// A scene without MobileControls logs an error below, and every use of mc is
+				// skipped.
 				if (controlss == CONTROLS.player) {
 						mc = FindObjectOfType<MobileControls> ();
-						mc.HideOutofFuelUI ();
-						mc.SetPlayerFuelGUI(fuel);
+						if (mc != null) {
+								mc.HideOutofFuelUI ();
+								mc.SetPlayerFuelGUI(fuel);
+						}
 						player = this;
 				
 						if (mc == null) {
@@ -86,7 +88,8 @@ public class TruckController : MonoBehaviour
              accelAudio.playOnAwake= true;
              accelAudio.clip = SoundManager.obj.source2clips[1];
              accelAudio.volume = 1;
-             accelAudio.Play();
+             if (!SoundManager.ismutesound)
+                 accelAudio.Play();
 
              
             idleAudio = this.gameObject.AddComponent<AudioSource>();
@@ -309,7 +312,8 @@ public class TruckController : MonoBehaviour
 							// Out of fuel pauses the truck only when the player has not already
 							// finished; after a crash the method just returns each step.
 							if(fuel<=0 && !GameManager.PlayerFinished){
-                                mc.ShowOutofFuelUI();
+                                if (mc != null)
+                                    mc.ShowOutofFuelUI();
 								_paused   = true;
 							}
 								
@@ -352,7 +356,8 @@ public class TruckController : MonoBehaviour
 												fuel -= 0.005f;
 										}
                             
-										mc.SetPlayerFuelGUI (fuel);
+										if (mc != null)
+												mc.SetPlayerFuelGUI (fuel);
 								} else {
 										// Reverse burns at the same rate as forward, using the
 										// size of forwardMul.
@@ -360,7 +365,8 @@ public class TruckController : MonoBehaviour
 										if (forwardMul > -0.05) {
 												fuel -= 0.005f;
 										}
-										mc.SetPlayerFuelGUI (fuel);
+										if (mc != null)
+												mc.SetPlayerFuelGUI (fuel);
 								}
 								if (rb.velocity.magnitude > 5) {
 										
@@ -390,7 +396,7 @@ public class TruckController : MonoBehaviour
 					if (pitch > 0 && idleAudio.isPlaying) {
 						idleAudio.Stop ();
 					} else if (!idleAudio.isPlaying) {
-						if (rb.velocity.magnitude < 1.5) {
+						if (rb.velocity.magnitude < 1.5 && !SoundManager.ismutesound) {
 							idleAudio.Play ();
 						}
 					}

@@ -499,8 +499,20 @@ public class Upgrade : MonoBehaviour
 		if ((bool)GirlGameConfigs.mee) {
 			GirlGameConfigs.mee.shareFB (string.Empty);
 		}
-		// The unlock runs 2 seconds after the share call, whatever the share outcome.
-		Invoke("Unlock",2f);
+		// The unlock runs 2 seconds after the share call, whatever the share outcome, on the
+		// vehicle shown at the share.
+		sharedVehicle = showingvehicle;
+		Invoke("UnlockShared",2f);
+	}
+	int sharedVehicle;
+	void UnlockShared()
+	{
+		int shown = showingvehicle;
+		showingvehicle = sharedVehicle;
+		Unlock();
+		showingvehicle = shown;
+		UpdateVehicleCost();
+		CheckForShareBtn();
 	}
 	
 	public void FollowClick()

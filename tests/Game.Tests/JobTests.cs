@@ -450,9 +450,11 @@ public class JobTests
         Assert.Equal(RigidbodyType2D.Dynamic, crate.bodyType);
 
         Tap("Pause");
-        float x = sign.localPosition.x;
+        float x = sign.localPosition.x, far = x;
         Run("wait 0.5");
         Assert.NotEqual(x, sign.localPosition.x);
+        for (int i = 0; i < 105; i++) { Run("wait 0.02"); far = System.Math.Max(far, sign.localPosition.x); }
+        Assert.InRange(far, 132.9f, 133.01f);
         Tap("Continue");
     }
 }

@@ -152,12 +152,24 @@ public class RuleTests
     public void Garage_ReopenedAfterBrowsing_NamesTheVehicleShown()
     {
         Fresh();
-        Run("wait 3.5", "tap Play", "tap Level1", "tap Next", "tap Next", "tap Next", "tap Back", "tap Level1");
+        Run("wait 3.5", "tap Play", "tap Level1", "tap Next", "tap Next", "tap Back", "tap Level1");
         var garage = UI.Upgrade.GetComponent<Upgrade>();
         Assert.True(garage.vehicles[0].activeSelf);
         Assert.Equal("The Annihilator", garage.vehicleName.text);
         Assert.NotNull(Obj("Buy"));
         Assert.Null(Obj("Share"));
+    }
+
+    [Fact]
+    public void Shop_BackButtonLandsInTheSamePlaceOnEveryOpening()
+    {
+        Fresh();
+        UI.Shop.transform.localPosition = new Vector3(5, 0, 0);
+        Transform back = UI.Shop.GetComponent<Shop>().backBtn.transform;
+        Run("wait 3.5", "tap Shop", "wait 1");
+        Vector3 at = back.localPosition;
+        Run("tap Back", "tap Shop", "wait 1");
+        Assert.Equal(at, back.localPosition);
     }
 
     [Fact]
@@ -264,6 +276,39 @@ public class RuleTests
         Assert.True(UI.Fail.activeSelf);
         Assert.False(UI.LevelComplete.activeSelf);
         Assert.Equal("Opponent won!", Text("Reason"));
+    }
+
+    [Fact]
+    public void Finish_AWreckSlidingOverTheLine_DoesNotFinishOrPay()
+    {
+        Race();
+        TruckController player = TruckController.player;
+        Run("down Brake");
+        Until(() => TruckController.player == null, 10);
+        Run("up Brake");
+        player.transform.position = Obj("Finish").transform.position;
+        Run("wait 2.5");
+        Assert.False(GameManager.PlayerFinished);
+        Assert.True(UI.Crash.activeSelf);
+        Assert.False(UI.LevelComplete.activeSelf);
+        Assert.Equal(100, GameManager.Coins);
+    }
+
+    [Fact]
+    public void PlayerTruck_WithoutMobileControls_IsSetUpAndDrivesByKeys()
+    {
+        Race();
+        Run("down Brake");
+        Until(() => UI.Crash.activeSelf, 10);
+        Run("up Brake");
+        Obj("Controls").SetActive(false);
+        string said = Run("tap Resume", "wait 5");
+        Assert.Contains("Mobile Controls Not Found", said);
+        Assert.NotNull(TruckController.player);
+        float x = TruckController.player.transform.position.x;
+        said += Run("key Vertical 1", "wait 1", "key Vertical 0");
+        Assert.True(TruckController.player.transform.position.x > x);
+        Assert.DoesNotContain("EXCEPTION", said);
     }
 
     [Fact]

@@ -25,6 +25,7 @@ namespace PlayFab.UUnit {
                 failureText = finishState.ToString(),
                 finishState = finishState,
                 name = testName,
+                stacktrace = stacktrace,
                 time = TimeSpan.FromMilliseconds(stopwatchMs)
             };
 
