@@ -31,7 +31,7 @@ public class Destroyables : MonoBehaviour
     }
     void Blast()
     {
-            GameObject ps = (GameObject)Instantiate(GameManager.obj.boxblasteffect, transform.position, Quaternion.identity);
+            GameObject ps = Instantiate(GameManager.obj.boxblasteffect, transform.position, Quaternion.identity);
             Destroy(ps, 2);
 			// Hidden and without collision at once. The box and its effect are both removed 2
 			// seconds later.

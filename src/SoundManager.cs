@@ -159,7 +159,7 @@ public class SoundManager : MonoBehaviour
         {
             // The source is disabled while its clip is swapped, then enabled again after
             // PlayDelayed.
-            MUSICSOURCE[1].enabled = false; ;
+            MUSICSOURCE[1].enabled = false;
 
             MUSICSOURCE[1].clip = bg_music_clip[1];
             MUSICSOURCE[1].loop = sloop;

@@ -135,7 +135,7 @@ public class TruckController : MonoBehaviour
     {
 		
 		
-        GameObject ex = (GameObject)Instantiate(exp, transform.position - new Vector3(0,2,0), Quaternion.identity);
+        GameObject ex = Instantiate(exp, transform.position - new Vector3(0,2,0), Quaternion.identity);
         Destroy(ex, 3f);
 		
 		

@@ -262,11 +262,11 @@ public class Upgrade : MonoBehaviour
 		// pixels.
 		iTween.MoveFrom(rightstrip, iTween.Hash("x", Screen.width+100, "time", time, "delay", (delay + 1.0f), "easeType", iTween.EaseType.easeOutSine));
 		
-		if ((bool)SoundManager.obj) {
+		if (SoundManager.obj) {
 			SoundManager.obj.PlayBgM(SoundManager.obj.PlayMusicLoop,0,2);
 		}
 		
-		if ((bool)GirlGameConfigs.mee) {
+		if (GirlGameConfigs.mee) {
 			GirlGameConfigs.mee.showRotationAds (GameManager.selectedlevel, AdsPageType.upgradeOrLevelSelection, false);
 		}
     }
@@ -496,7 +496,7 @@ public class Upgrade : MonoBehaviour
 	
 	public void ShareToUnlockVehicle()
 	{
-		if ((bool)GirlGameConfigs.mee) {
+		if (GirlGameConfigs.mee) {
 			GirlGameConfigs.mee.shareFB (string.Empty);
 		}
 		// The unlock runs 2 seconds after the share call, whatever the share outcome, on the
@@ -634,7 +634,7 @@ public class Upgrade : MonoBehaviour
 	
 	public void UnlockAll()
 	{
-		if ((bool)GirlGameConfigs.mee) {
+		if (GirlGameConfigs.mee) {
 			// The purchase is only started here; nothing in this method unlocks the vehicles.
 			GirlGameConfigs.mee.BUY (2,true);
 		}
