@@ -82,8 +82,7 @@ public class CamFollower : MonoBehaviour {
         Vector3 carfacedir = (fw.position - bw.position).normalized;
         Vector3 targetpoint = bw.position + carfacedir * 2;
         	
-        Vector3 targetcampos = targetpoint-inicamdir*inidist;
-		transform.position = targetcampos;
+		transform.position = targetpoint-inicamdir*inidist;
 		transform.LookAt(targetpoint);
 	}
 }

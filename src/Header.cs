@@ -42,8 +42,7 @@ public class Header : MonoBehaviour {
 		int sec = timersec%60;
 		int min = timersec/60;
 		int hr = min/60;
-		string finishedTime =  string.Format("{0:00}:{1:00}:{2:00}",hr,min%60,sec);
-		return finishedTime;
+		return string.Format("{0:00}:{1:00}:{2:00}",hr,min%60,sec);
 	}
 	public void StopTimer() {
 		timerstoped = true;

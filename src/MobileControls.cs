@@ -21,8 +21,7 @@ public class MobileControls : MonoBehaviour
     /// </summary>
     public void SetPlayerFuelGUI(float fuell)
     {
-        float _fuel = fuell;
-        fuelui.fillAmount = _fuel / 100;
+        fuelui.fillAmount = fuell / 100;
         Color tmp = fuelui.color;
         tmp.r = 1 - (fuelui.fillAmount);
         fuelui.color = tmp;

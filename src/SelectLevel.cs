@@ -254,17 +254,15 @@ public class SelectLevel : MonoBehaviour
     /// </summary>
     public static bool isUnlockAllLevels()
     {
-        bool unloked = true;
         int[] lockstate = PlayerPrefsX.GetIntArray("HILLCLIMBLLOCK", 1, Upgrade.totallevels);
         for (int i = 0; i < lockstate.Length; i++)
         {
             if (lockstate[i] == 1)
             {
-                unloked = false;
-                return unloked;
+                return false;
             }
         }
-        return unloked;
+        return true;
     }
 
     public void OnBackClick()

@@ -29,8 +29,7 @@ public class SoundManager : MonoBehaviour
     {
         obj = this;
         // The saved "Music" value is only logged; it does not set ismutemusic.
-        int ss = PlayerPrefs.GetInt("Music", 1);
-        Debug.Log(" ismutemusic" + ismutemusic + " musicStats" + ss);
+        Debug.Log(" ismutemusic" + ismutemusic + " musicStats" + PlayerPrefs.GetInt("Music", 1));
 
         if (PlayMusicDefault)
         {

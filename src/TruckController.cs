@@ -213,14 +213,9 @@ public class TruckController : MonoBehaviour
 
     bool anyPageActive()
     {
-        bool _isPageActive = false;
-        if (UIManager.Instance && (UIManager.Instance.Fail.activeSelf
+        return UIManager.Instance && (UIManager.Instance.Fail.activeSelf
                                              || UIManager.Instance.LevelComplete.activeSelf
-                                             || UIManager.Instance.Crash.activeSelf))
-        {
-            _isPageActive = true;
-        }
-        return _isPageActive;
+                                             || UIManager.Instance.Crash.activeSelf);
     }
 
     Vector3[] aip = new Vector3[2];
@@ -346,7 +341,7 @@ public class TruckController : MonoBehaviour
 						// Drive force and fuel burn only apply while the back wheel touches
 						// ground; in the air the input spins the wheel body instead.
 						if (frontWheelonGrnd.collider != null) {
-								rb.transform.GetComponent<Rigidbody2D> ().AddForce (transform.right * forwardMul * Acceleration);
+								rb.AddForce (transform.right * forwardMul * Acceleration);
 								if (forwardMul > 0) {
 										// Burn is 0.07 per step at full throttle, for example
 										// forwardMul 0.5 burns 0.035; inputs of 0.05 or less add a

@@ -389,7 +389,6 @@ public class Upgrade : MonoBehaviour
 	}
 	public static bool isUnlockAllVehicles()
 	{
-		bool returnValue=true;
 		// This reads totalVehicles entries instead of vehicles.Length because the method is static
 		// and has no instance. It returns false as soon as it finds the first locked slot.
 		int[] locks = PlayerPrefsX.GetIntArray("HILLDRIVEVEHUPG", 0, totalVehicles);
@@ -397,11 +396,10 @@ public class Upgrade : MonoBehaviour
 		{
 			if(locks[i] == 0)
 			{
-				returnValue=false;
-				return returnValue;
+				return false;
 			}	
 		}	
-		return returnValue;
+		return true;
 	}
 	
 	
