@@ -47,23 +47,23 @@ public class Fail : MonoBehaviour {
 		
 		// The bottom strip begins at 0.8 s and each button follows 0.2 s later, so the last one,
 		// lvls, starts at 2.0 s.
-		float dd=0.8f;
-		iTween.MoveFrom(downstrip, iTween.Hash("y", -100, "time", 1f, "delay", dd, "easeType", iTween.EaseType.easeOutSine));
-		iTween.MoveFrom(rate, iTween.Hash("y", -100, "time", 1f, "delay", dd+0.2f, "easeType", iTween.EaseType.easeOutBack));
-		iTween.MoveFrom(sub, iTween.Hash("y", -100, "time", 1f, "delay", dd+0.4f, "easeType", iTween.EaseType.easeOutBack));
-		iTween.MoveFrom(fbl, iTween.Hash("y", -100, "time", 1f, "delay", dd+0.6f, "easeType", iTween.EaseType.easeOutBack));
-		iTween.MoveFrom(fwl, iTween.Hash("y", -100, "time", 1f, "delay", dd+0.8f, "easeType", iTween.EaseType.easeOutBack));
-		iTween.MoveFrom(garrage, iTween.Hash("y", -100, "time", 1f, "delay", dd+1f, "easeType", iTween.EaseType.easeOutBack));
-		iTween.MoveFrom(lvls, iTween.Hash("y", -100, "time", 1f, "delay", dd+1.2f, "easeType", iTween.EaseType.easeOutBack));
+		float downDelay=0.8f;
+		iTween.MoveFrom(downstrip, iTween.Hash("y", -100, "time", 1f, "delay", downDelay, "easeType", iTween.EaseType.easeOutSine));
+		iTween.MoveFrom(rate, iTween.Hash("y", -100, "time", 1f, "delay", downDelay+0.2f, "easeType", iTween.EaseType.easeOutBack));
+		iTween.MoveFrom(sub, iTween.Hash("y", -100, "time", 1f, "delay", downDelay+0.4f, "easeType", iTween.EaseType.easeOutBack));
+		iTween.MoveFrom(fbl, iTween.Hash("y", -100, "time", 1f, "delay", downDelay+0.6f, "easeType", iTween.EaseType.easeOutBack));
+		iTween.MoveFrom(fwl, iTween.Hash("y", -100, "time", 1f, "delay", downDelay+0.8f, "easeType", iTween.EaseType.easeOutBack));
+		iTween.MoveFrom(garrage, iTween.Hash("y", -100, "time", 1f, "delay", downDelay+1f, "easeType", iTween.EaseType.easeOutBack));
+		iTween.MoveFrom(lvls, iTween.Hash("y", -100, "time", 1f, "delay", downDelay+1.2f, "easeType", iTween.EaseType.easeOutBack));
 
 
         // The top row drops from y 1200 starting at 1.0 s, with watvid the last at 1.8 s.
-        float df=1f;
-		iTween.MoveFrom(topstrip, iTween.Hash("y", 1200, "time", 1f, "delay", df, "easeType", iTween.EaseType.easeOutSine));
-		iTween.MoveFrom(mg, iTween.Hash("y", 1200, "time", 1f, "delay", df+0.2f, "easeType", iTween.EaseType.easeOutBack));
-		iTween.MoveFrom(lvno, iTween.Hash("y", 1200, "time", 1f, "delay", df+0.4f, "easeType", iTween.EaseType.easeOutBack));
-		iTween.MoveFrom(coins, iTween.Hash("y", 1200, "time", 1f, "delay", df+0.6f, "easeType", iTween.EaseType.easeOutBack));
-		iTween.MoveFrom(watvid, iTween.Hash("y", 1200, "time", 1f, "delay", df+0.8f, "easeType", iTween.EaseType.easeOutBack));
+        float topDelay=1f;
+		iTween.MoveFrom(topstrip, iTween.Hash("y", 1200, "time", 1f, "delay", topDelay, "easeType", iTween.EaseType.easeOutSine));
+		iTween.MoveFrom(mg, iTween.Hash("y", 1200, "time", 1f, "delay", topDelay+0.2f, "easeType", iTween.EaseType.easeOutBack));
+		iTween.MoveFrom(lvno, iTween.Hash("y", 1200, "time", 1f, "delay", topDelay+0.4f, "easeType", iTween.EaseType.easeOutBack));
+		iTween.MoveFrom(coins, iTween.Hash("y", 1200, "time", 1f, "delay", topDelay+0.6f, "easeType", iTween.EaseType.easeOutBack));
+		iTween.MoveFrom(watvid, iTween.Hash("y", 1200, "time", 1f, "delay", topDelay+0.8f, "easeType", iTween.EaseType.easeOutBack));
 
         iTween.MoveFrom(licn, iTween.Hash("x", -100, "time", 1f, "delay", 1.5f, "easeType", iTween.EaseType.easeOutSine));
         // The right icon starts 100 px past the right edge of the screen, mirroring the left icon

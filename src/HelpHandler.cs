@@ -67,16 +67,16 @@ public class HelpHandler : MonoBehaviour {
 
 	public void ShowDriveHelp()
 	{
-		// Runs at most once per object, because val is never reset.
-		if (GameManager.selectedlevel == 1 && val <= 0) {
+		// Runs at most once per object, because driveHelpCount is never reset.
+		if (GameManager.selectedlevel == 1 && driveHelpCount <= 0) {
 			HideAllSlides ();
 			// Stops the queued slides so that only slide 2 is shown.
 			StopAllCoroutines ();
 			StartCoroutine (ShowSlide (2, 0));
-			val++;
+			driveHelpCount++;
 		}
 	}
-	int val;
+	int driveHelpCount;
 
 	//-------------------------------
 	public void SkipHelps()

@@ -54,22 +54,22 @@ public class LevelComplete : MonoBehaviour {
 		iTween.ScaleFrom(replay, iTween.Hash("x", 0, "y", 0, "time", 0.5, "delay", 1.1f, "easeType", iTween.EaseType.easeOutSine));
 		iTween.ScaleFrom(next, iTween.Hash("x", 0, "y", 0, "time", 0.5, "delay", 1.2f, "easeType", iTween.EaseType.easeOutSine));
 		// The top strip starts at 0.2 s and coins follow at 0.8 s; lvlno is not animated.
-		float dd=0.2f;
-		iTween.MoveFrom(upstrip, iTween.Hash("y", 1200, "time", 1f, "delay", dd, "easeType", iTween.EaseType.easeOutSine));
-		iTween.MoveFrom(mg, iTween.Hash("y", 1200, "time", 1f, "delay", dd+0.2f, "easeType", iTween.EaseType.easeOutBack));
-		iTween.MoveFrom(coins, iTween.Hash("y", 1200, "time", 1f, "delay", dd+0.6f, "easeType", iTween.EaseType.easeOutBack));
-		iTween.MoveFrom(watchvid, iTween.Hash("y", 1200, "time", 1f, "delay", dd+0.8f, "easeType", iTween.EaseType.easeOutBack));
+		float topDelay=0.2f;
+		iTween.MoveFrom(upstrip, iTween.Hash("y", 1200, "time", 1f, "delay", topDelay, "easeType", iTween.EaseType.easeOutSine));
+		iTween.MoveFrom(mg, iTween.Hash("y", 1200, "time", 1f, "delay", topDelay+0.2f, "easeType", iTween.EaseType.easeOutBack));
+		iTween.MoveFrom(coins, iTween.Hash("y", 1200, "time", 1f, "delay", topDelay+0.6f, "easeType", iTween.EaseType.easeOutBack));
+		iTween.MoveFrom(watchvid, iTween.Hash("y", 1200, "time", 1f, "delay", topDelay+0.8f, "easeType", iTween.EaseType.easeOutBack));
 
 
 		// The bottom row starts at 0.3 s and ends with lvls at 1.5 s.
-		float d=0.3f;
-		iTween.MoveFrom(downstrip, iTween.Hash("y", -100, "time", 1f, "delay", d, "easeType", iTween.EaseType.easeOutSine));
-		iTween.MoveFrom(rate, iTween.Hash("y", -100, "time", 1f, "delay", d+0.2f, "easeType", iTween.EaseType.easeOutBack));
-		iTween.MoveFrom(sub, iTween.Hash("y", -100, "time", 1f, "delay", d+0.4f, "easeType", iTween.EaseType.easeOutBack));
-		iTween.MoveFrom(fbl, iTween.Hash("y", -100, "time", 1f, "delay", d+0.6f, "easeType", iTween.EaseType.easeOutBack));
-		iTween.MoveFrom(fwl, iTween.Hash("y", -100, "time", 1f, "delay", d+0.8f, "easeType", iTween.EaseType.easeOutBack));
-		iTween.MoveFrom(garrage, iTween.Hash("y", -100, "time", 1f, "delay", d+1f, "easeType", iTween.EaseType.easeOutBack));
-		iTween.MoveFrom(lvls, iTween.Hash("y", -100, "time", 1f, "delay", d+1.2f, "easeType", iTween.EaseType.easeOutBack));
+		float downDelay=0.3f;
+		iTween.MoveFrom(downstrip, iTween.Hash("y", -100, "time", 1f, "delay", downDelay, "easeType", iTween.EaseType.easeOutSine));
+		iTween.MoveFrom(rate, iTween.Hash("y", -100, "time", 1f, "delay", downDelay+0.2f, "easeType", iTween.EaseType.easeOutBack));
+		iTween.MoveFrom(sub, iTween.Hash("y", -100, "time", 1f, "delay", downDelay+0.4f, "easeType", iTween.EaseType.easeOutBack));
+		iTween.MoveFrom(fbl, iTween.Hash("y", -100, "time", 1f, "delay", downDelay+0.6f, "easeType", iTween.EaseType.easeOutBack));
+		iTween.MoveFrom(fwl, iTween.Hash("y", -100, "time", 1f, "delay", downDelay+0.8f, "easeType", iTween.EaseType.easeOutBack));
+		iTween.MoveFrom(garrage, iTween.Hash("y", -100, "time", 1f, "delay", downDelay+1f, "easeType", iTween.EaseType.easeOutBack));
+		iTween.MoveFrom(lvls, iTween.Hash("y", -100, "time", 1f, "delay", downDelay+1.2f, "easeType", iTween.EaseType.easeOutBack));
 
 		if (TruckController.player) {
 			TruckController.player.stopAllSounds ();

@@ -128,7 +128,7 @@ public class Menu : MonoBehaviour
 
         // Lock all buttons during the intro; Activate at 3.5 s re-enables them, after the last
         // tween (coins, 2 s delay + 1 s) has finished.
-        this.SetButtonDeActive(this.gameObject, false);
+        this.SetButtonsInteractable(this.gameObject, false);
 
         Invoke("Activate", 3.5f);
     }
@@ -138,7 +138,7 @@ public class Menu : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
-        this.SetButtonDeActive(this.gameObject, false);
+        this.SetButtonsInteractable(this.gameObject, false);
         Activate();
         if (SoundManager.obj)
             SoundManager.obj.PlayBgM(SoundManager.obj.PlayMusicLoop, 0.2f, 0);
@@ -163,7 +163,7 @@ public class Menu : MonoBehaviour
     /// Recursively sets interactable on this object and every descendant Button; a false value
     /// locks and true unlocks.
     /// </summary>
-    void SetButtonDeActive(GameObject g, bool val)
+    void SetButtonsInteractable(GameObject g, bool val)
     {
         Button b = g.GetComponent<Button>();
         if (b)
@@ -173,13 +173,13 @@ public class Menu : MonoBehaviour
         {
             for (int i = 0; i < g.transform.childCount; i++)
             {
-                SetButtonDeActive(g.transform.GetChild(i).gameObject, val);
+                SetButtonsInteractable(g.transform.GetChild(i).gameObject, val);
             }
         }
     }
     void Activate()
     {
-        SetButtonDeActive(this.gameObject, true);
+        SetButtonsInteractable(this.gameObject, true);
         playbtn.SetActive(true);
     }
 

@@ -166,8 +166,8 @@ public class SelectLevel : MonoBehaviour
     void FadeBGAlpha(float val)
     {
         float H, S, V;
-        var spriteRendererColor = bg.GetComponent<Image>().color;
-        Color.RGBToHSV(spriteRendererColor, out H, out S, out V);
+        var col = bg.GetComponent<Image>().color;
+        Color.RGBToHSV(col, out H, out S, out V);
         V = val;
         bg.GetComponent<Image>().color = Color.HSVToRGB(H, S, V);
     }

@@ -316,12 +316,10 @@ public class TruckController : MonoBehaviour
 								
 						}
 
-						// The names are swapped: frontA and frontWheelonGrnd probe the back wheel
-						// collider, and backA probes the front wheel collider.
-						Vector3 frontA = bkcol.transform.position - transform.up * (bkcol.radius + 0.05f);
-						RaycastHit2D frontWheelonGrnd = Physics2D.Raycast (frontA, -transform.up, 0.2f);
-						Vector3 backA = frcol.transform.position - transform.up * (frcol.radius + 0.05f);
+						Vector3 backA = bkcol.transform.position - transform.up * (bkcol.radius + 0.05f);
 						RaycastHit2D backWheelonGrnd = Physics2D.Raycast (backA, -transform.up, 0.2f);
+						Vector3 frontA = frcol.transform.position - transform.up * (frcol.radius + 0.05f);
+						RaycastHit2D frontWheelonGrnd = Physics2D.Raycast (frontA, -transform.up, 0.2f);
                      
 						// A held mouse button or touch reads the on-screen controls; without one,
 						// keyboard axes are used.
@@ -340,7 +338,7 @@ public class TruckController : MonoBehaviour
                     
 						// Drive force and fuel burn only apply while the back wheel touches
 						// ground; in the air the input spins the wheel body instead.
-						if (frontWheelonGrnd.collider != null) {
+						if (backWheelonGrnd.collider != null) {
 								rb.AddForce (transform.right * forwardMul * Acceleration);
 								if (forwardMul > 0) {
 										// Burn is 0.07 per step at full throttle, for example
@@ -406,7 +404,7 @@ public class TruckController : MonoBehaviour
 
 						// Lean input only turns the truck when at least one wheel is off the
 						// ground.
-						if (frontWheelonGrnd.collider == null || backWheelonGrnd.collider == null) {
+						if (backWheelonGrnd.collider == null || frontWheelonGrnd.collider == null) {
 								rb.angularVelocity -= TiltingMul * 15;
 						}
                    
