@@ -1,5 +1,5 @@
 // Small working replacement for the iTween tween library, written from this game's calls: tweens
-// run on the target object over game time (or unscaled time), as shared/DESIGN.md describes.
+// run on the target object over game time (or unscaled time).
 using System;
 using System.Collections;
 using System.Linq;

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's player loop and services (not the engine): frames, invokes,
-// coroutines, scene loading, time, logging, saved preferences and input, as shared/DESIGN.md says.
+// coroutines, scene loading, time, logging, saved preferences and input.
 // Engine holds the only parts that are not Unity's API: the scene table, one frame, the input
 // setters and the layer-name table.
 using System;

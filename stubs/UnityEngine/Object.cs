@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's object model (not the engine): objects, components, messages and
-// their life cycle, as shared/DESIGN.md describes. Only what src/, the stubs and the start call.
+// their life cycle. Only what src/, the stubs and the start call.
 using System;
 using System.Collections;
 using System.Collections.Generic;

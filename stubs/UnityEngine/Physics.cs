@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's physics (not the engine): plain 2D bodies with gravity, contact
-// messages between axis-aligned boxes, resting on static ground, and raycasts, as shared/DESIGN.md
-// describes. Nothing else pushes anything.
+// messages between axis-aligned boxes, resting on static ground, and raycasts.
+// Nothing else pushes anything.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 using static World;
 
-/// <summary>One test for each job of shared/JOBS.md, played from the start.</summary>
+/// <summary>One test for each thing the game offers, played from the start.</summary>
 public class JobTests
 {
     [Fact]
