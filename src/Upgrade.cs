@@ -339,6 +339,7 @@ public class Upgrade : MonoBehaviour
 			GameManager.Coins -= vehicleCost[showingvehicle - 1];
 			Unlock();	
 			totalcoins.text = GameManager.Coins.ToString();
+			UIManager.SetAllCashTexts();
 		}
 		else if(GameManager.Coins < vehicleCost[showingvehicle - 1] && locks[showingvehicle - 1] == 0)
 		{

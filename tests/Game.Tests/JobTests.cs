@@ -93,6 +93,7 @@ public class JobTests
         Assert.Equal(0, GameManager.Coins);
         Assert.Equal(1, PlayerPrefsX.GetIntArray("HILLDRIVEVEHUPG", 0, 10)[1]);
         Assert.Equal("0", garage.totalcoins.text);
+        Assert.All(UI.allCoinsStatus, c => Assert.Equal("0", c.GetComponent<Text>().text));
 
         Tap("Select");
         Assert.True(UI.Loading.activeSelf);
